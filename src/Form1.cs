@@ -425,6 +425,7 @@ namespace PZS_proj
             textBox1.Visible=true;
 
             btn1.Text="Dalej";
+            btn1.Visible=true;
         
             btn2.Visible=false;
             btn3.Visible=false;
