@@ -648,8 +648,14 @@ namespace PZS_proj
         public void ZSVyberPodSkupinu()
         {
             // The typed number is used directly as an index into skupiny. It has to be one of the
-            // bracketed numbers listed in the previous step.
+            // bracketed numbers listed in the previous step; else the group list stays.
             int lSkupina=kbsO.zoznam_poruch.StrToInt(textBox1.Text);
+            if(textBox1.Text=="" || lSkupina<0 || lSkupina>=20 || kbsO.zoznam_solutions.skupiny[lSkupina]=="")
+            {
+                kbsO.qStav=0;
+                AddToTextOut("Prosim vpiste cislo skupiny zo zoznamu!",true,false);
+                return;
+            }
             kbsO.skupina=kbsO.zoznam_solutions.skupiny[lSkupina];
             kbsO.zoznam_solutions.podskupiny=kbsO.zoznam_solutions.GetPodSkupiny(kbsO.skupina);
 
@@ -789,8 +795,14 @@ namespace PZS_proj
         public void ZSUlozPodSkupinu()
         {
             // As with groups, the typed number indexes podskupiny directly. It must match a number
-            // listed in the previous step.
+            // listed in the previous step; else the subgroup list stays.
             int lPodskupina=kbsO.zoznam_poruch.StrToInt(textBox1.Text);
+            if(textBox1.Text=="" || lPodskupina<0 || lPodskupina>=20 || kbsO.zoznam_solutions.podskupiny[lPodskupina]=="")
+            {
+                kbsO.qStav=1;
+                AddToTextOut("Prosim vpiste cislo podskupiny zo zoznamu!",true,false);
+                return;
+            }
             kbsO.podskupina=kbsO.zoznam_solutions.podskupiny[lPodskupina];
             kbsO.GoQuery(this);
             // The answer count is set to zero here, after GoQuery has run.

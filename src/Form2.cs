@@ -191,6 +191,13 @@ namespace PZS_proj
 
         private void btnOK_Click(object sender, System.EventArgs e)
         {
+            // Form1 reads both dates back with DateTime.Parse; the dialog stays open until it can.
+            DateTime lDatum;
+            if(!DateTime.TryParse(tb_od.Text, out lDatum) || !DateTime.TryParse(tb_do.Text, out lDatum))
+            {
+                MessageBox.Show(this, "Prosim vpiste platny datum!", this.Text);
+                return;
+            }
             OKpressed = true;
             this.Close();
         }

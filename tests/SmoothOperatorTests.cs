@@ -160,8 +160,12 @@ public class SmoothOperatorTests : IDisposable
             f.btn2.PerformClick();
             f.btn2.PerformClick();
             Assert.Contains("[0] - Tlac\n[1] - Email", f.TextOut.Text);
+            Vyber(f, "25");
+            Assert.EndsWith("[1] - Email\nProsim vpiste cislo skupiny zo zoznamu!", f.TextOut.Text);
             Vyber(f, "0");
             Assert.Contains("[0] - Lokalna tlaciaren\n[1] - Sietova tlaciaren", f.TextOut.Text);
+            Vyber(f, "");
+            Assert.EndsWith("Prosim vpiste cislo podskupiny zo zoznamu!", f.TextOut.Text);
             Vyber(f, "0");
             Assert.Equal("Svieti kontrolka na tlaciarni?", f.TextOut.Text);
             f.btn1.PerformClick();
@@ -190,10 +194,23 @@ public class SmoothOperatorTests : IDisposable
     public void PridajPoruchu_PlatiHnedAjPoNovomStarte_ZrusitNepridaNic()
     {
         DateTime lDo = DateTime.Now.AddDays(1);
+        bool lZostal = false;
         Spusti(delegate(Form1 f)
         {
             PriZobrazeni(f.FormPoruchy, delegate
             {
+                f.FormPoruchy.tb_do.Text = "zajtra";
+                Timer lTimer = new Timer();
+                lTimer.Tick += delegate
+                {
+                    lTimer.Dispose();
+                    Form lSprava = Application.OpenForms[Application.OpenForms.Count-1];
+                    lZostal = lSprava.GetType().Name=="MessageBoxForm";
+                    lSprava.Close();
+                };
+                lTimer.Start();
+                ((Button)f.FormPoruchy.AcceptButton).PerformClick();
+                lZostal = lZostal && f.FormPoruchy.Visible;
                 f.FormPoruchy.tb_do.Text = lDo.ToString();
                 f.FormPoruchy.cb_lokacia.SelectedIndex = 2;
                 f.FormPoruchy.tb_dovod.Text = "Vypadok siete";
@@ -209,6 +226,7 @@ public class SmoothOperatorTests : IDisposable
             f.btn2.PerformClick();
             Assert.Equal(5, f.kbsO.stav);
         });
+        Assert.True(lZostal);
         TKBS lKBS = new TKBS();
         lKBS.user_id = 1004;
         Tporucha lPorucha = lKBS.OverVplyvAktualnejPoruchy("internet");
