@@ -552,7 +552,7 @@ namespace PZS_proj
             statusBar1.Text="Vplyv aktualnych poruch na uzivatelov problem";
 
             KBS.Tporucha lPorucha;
-            lPorucha = kbsO.OverVplyvAktualnejPoruchy(textBox1.Text.ToString());
+            lPorucha = kbsO.OverVplyvAktualnejPoruchy(textBox1.Text);
 
             label1.Visible=false;
             textBox1.Visible=false;
@@ -813,7 +813,6 @@ namespace PZS_proj
         private void menuItem10_Click(object sender, System.EventArgs e)
         {
             KBS.Tporucha lPorucha = new KBS.Tporucha();
-            DateTime lDatum;
             
             // Both dates are prefilled with the current time in the same format that
             // DateTime.Parse reads back below. For example, an operator who edits only the end
@@ -830,8 +829,7 @@ namespace PZS_proj
                 
             for(int x=0;x< x2;x++)
             {
-                string lLok =kbsO.zoznam_lokacii.GetFullNazov(x);
-                FormPoruchy.cb_lokacia.Items.Add(lLok);
+                FormPoruchy.cb_lokacia.Items.Add(kbsO.zoznam_lokacii.GetFullNazov(x));
             }
             FormPoruchy.cb_lokacia.SelectedIndex = 0;
             FormPoruchy.tb_dovod.Text = "";
@@ -843,15 +841,11 @@ namespace PZS_proj
 
             if(FormPoruchy.OKpressed)
             {
-                lDatum = DateTime.Parse(FormPoruchy.tb_od.Text);
-                lPorucha.platnost_od = lDatum;
-                lDatum = DateTime.Parse(FormPoruchy.tb_do.Text);
-                lPorucha.platnost_do = lDatum;
+                lPorucha.platnost_od = DateTime.Parse(FormPoruchy.tb_od.Text);
+                lPorucha.platnost_do = DateTime.Parse(FormPoruchy.tb_do.Text);
                 // The combo index maps back to the location code through the same list order used
                 // to fill it.
-                int ind = FormPoruchy.cb_lokacia.SelectedIndex;
-                string lKod = kbsO.zoznam_lokacii.GetKod(ind);
-                lPorucha.kod_lokacie = lKod;
+                lPorucha.kod_lokacie = kbsO.zoznam_lokacii.GetKod(FormPoruchy.cb_lokacia.SelectedIndex);
         
                 lPorucha.problem.dovod = FormPoruchy.tb_dovod.Text;
                 lPorucha.problem.popis = FormPoruchy.tb_ovplyvnuje.Text;
