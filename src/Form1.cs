@@ -439,8 +439,8 @@ namespace PZS_proj
             if(kbsO.stav==2 && e.KeyChar=='\r')
             {
                 int lCislo = kbsO.zoznam_zamestnancov.StrToInt( textBox1.Text);
-                string nick=kbsO.zoznam_zamestnancov.GetName(lCislo);
-                string str="Osobne cislo=["+lCislo+"], Meno=["+nick+"]";
+                string lMeno=kbsO.zoznam_zamestnancov.GetName(lCislo);
+                string str="Osobne cislo=["+lCislo+"], Meno=["+lMeno+"]";
                 
                 AddToTextOut(str,true,false);
             }
@@ -817,17 +817,17 @@ namespace PZS_proj
             // Both dates are prefilled with the current time in the same format that
             // DateTime.Parse reads back below. For example, an operator who edits only the end
             // date keeps "now" as the start.
-            DateTime lDatum2 = DateTime.Now;
-            FormPoruchy.tb_od.Text=lDatum2.ToString();
-            FormPoruchy.tb_do.Text=lDatum2.ToString();
+            DateTime lTeraz = DateTime.Now;
+            FormPoruchy.tb_od.Text=lTeraz.ToString();
+            FormPoruchy.tb_do.Text=lTeraz.ToString();
             
             // The location list is rebuilt on every open, and its order matches the indexes passed
             // to GetKod. Selecting index 0 needs at least one location.
             FormPoruchy.cb_lokacia.Items.Clear();
 
-            int x2=kbsO.zoznam_lokacii.GetCount();
+            int lPocet=kbsO.zoznam_lokacii.GetCount();
                 
-            for(int x=0;x< x2;x++)
+            for(int x=0;x< lPocet;x++)
             {
                 FormPoruchy.cb_lokacia.Items.Add(kbsO.zoznam_lokacii.GetFullNazov(x));
             }
